@@ -1,0 +1,24 @@
+using System;
+using UnityScript.Lang;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class Message
+{
+    public string listenerType;
+    public string functionName;
+
+    public Message(string type)
+    {
+        listenerType = type;
+        // The name is "_" plus the type name minus its first seven characters, so MessageBoss
+        // gives "_Boss".
+        functionName = RuntimeServices.Coerce("_" + UnityRuntimeServices.GetTypeOf(this).ToString().Substring(7), typeof(string)) as string;
+        // The message is sent on construction. Without a Messenger it is dropped.
+        if ((UnityEngine.Object)Messenger.instance)
+        {
+            Messenger.instance.Send(this);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+public class MoveThisIfNotGameCenter : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Vector3 _offset;
+
+	/// <summary>
+	/// Shifts the object once by _offset when it starts.
+	/// </summary>
+	public virtual void Start()
+	{
+		((UnityEngine.Component)this).transform.position = ((UnityEngine.Component)this).transform.position + _offset;
+	}
+
+
+}

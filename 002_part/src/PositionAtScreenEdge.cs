@@ -1,0 +1,26 @@
+public class PositionAtScreenEdge : UnityEngine.MonoBehaviour
+{
+	public bool _left;
+
+	public float _offset;
+
+	public virtual void Start()
+	{
+		// Left uses -1 and right uses +1, half a screen width from the camera's center.
+		float direction = -1;
+		if (!_left)
+		{
+			direction = 1;
+		}
+		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)0, (float)0, (float)0)).x;
+		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)UnityEngine.Screen.width, (float)0, (float)0)).x;
+		float screenWidth = right - left;
+		float x = ((UnityEngine.Component)UnityEngine.Camera.main).transform.position.x + screenWidth * 0.5f * direction + _offset;
+		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		position.x = x;
+		((UnityEngine.Component)this).transform.position = position;
+		((UnityEngine.Behaviour)this).enabled = false;
+	}
+
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ScoreObject : MonoBehaviour{
+	public float _score;
+	public float _turbo;
+}

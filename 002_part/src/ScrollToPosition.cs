@@ -1,0 +1,25 @@
+public class ScrollToPosition : UnityEngine.MonoBehaviour
+{
+	[System.NonSerialized]
+	public static UnityEngine.Vector3 _target;
+
+	public float _scrollSpeed;
+
+	public virtual void Start()
+	{
+		// A static target is shared by every instance, and the last Start to run sets it.
+		_target = ((UnityEngine.Component)this).transform.position;
+	}
+
+	public virtual void Update()
+	{
+		// The gap is clamped to ±15, so long jumps move at a capped speed and then ease out near
+		// the target.
+		float x = ((UnityEngine.Component)this).transform.position.x + UnityEngine.Mathf.Clamp(_target.x - ((UnityEngine.Component)this).transform.position.x, (float)(-15), (float)15) * UnityEngine.Time.deltaTime * _scrollSpeed;
+		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		position.x = x;
+		((UnityEngine.Component)this).transform.position = position;
+	}
+
+
+}
