@@ -35,7 +35,7 @@ public abstract class ClickableButton : MonoBehaviour
 	/// Lower-case entry points let other objects call these by message name.
 	/// </summary>
 	public void clicked(){Clicked();}
-	public void clickDown(){Hover();}
+	public void clickedDown(){Hover();}
 	public void repeatClicked(){Hover();}
 	#endregion
 

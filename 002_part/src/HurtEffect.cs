@@ -10,7 +10,7 @@ public class HurtEffect : SimpleSpriteLoader
 
 	public float _timeScale;
 
-	public override void Update()
+	public virtual void Update()
 	{
 		// With _timeScale at 1 the effect lasts one second; alpha drops from 1 to 0 over that
 		// time.

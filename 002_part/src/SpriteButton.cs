@@ -38,11 +38,11 @@ public class SpriteButton : MonoBehaviour
         _inactiveColor = new Vector4(0.2f, 0.2f, 0.2f, 1);
     }
     
-    public void Start () {
+    public virtual void Start () {
         if (_bringToFront) _sprite.manager.MoveToFront(_sprite);
     }
     
-    public IEnumerator clicked () {
+    public virtual IEnumerator clicked () {
         if (_isActive && audio) audio.Play();
         // Inactive buttons neither play the sound nor scale. Disabling the animation still lets
         // the sound play.
@@ -50,6 +50,10 @@ public class SpriteButton : MonoBehaviour
         transform.localScale = _startScale * .9f;
         yield return new WaitForSeconds(.1f);
         transform.localScale = _startScale;
+    }
+    
+    public virtual void clickedDown () {
+        StartCoroutine(clicked());
     }
     
     public virtual void activate (bool active) {

@@ -1,5 +1,6 @@
 using System.Xml;
 using System.IO;
+using System.Security;
 
 namespace ZenviDor.OtherTitles
 {
@@ -19,12 +20,11 @@ namespace ZenviDor.OtherTitles
 
 		public string ToXML()
 		{
-			// Values are inserted unescaped, so quotes or ampersands in them give malformed XML.
 			return string.Format("<Item id=\"{0}\" imgUrl=\"{1}\" ios=\"{2}\" android=\"{3}\"/>",
-			                     ID,
-			                     ImageURL,
-			                     LinkToStore_IOS,
-			                     LinkToStore_Android
+			                     SecurityElement.Escape(ID),
+			                     SecurityElement.Escape(ImageURL),
+			                     SecurityElement.Escape(LinkToStore_IOS),
+			                     SecurityElement.Escape(LinkToStore_Android)
 			                     );
 		}
 
