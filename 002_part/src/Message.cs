@@ -15,7 +15,12 @@ public class Message
         // The name is "_" plus the type name minus its first seven characters, so MessageBoss
         // gives "_Boss".
         functionName = RuntimeServices.Coerce("_" + UnityRuntimeServices.GetTypeOf(this).ToString().Substring(7), typeof(string)) as string;
-        // The message is sent on construction. Without a Messenger it is dropped.
+    }
+
+    // The message is sent on construction, by the subclass once its fields are set (C# runs this
+    // constructor first). Without a Messenger it is dropped.
+    protected void send()
+    {
         if ((UnityEngine.Object)Messenger.instance)
         {
             Messenger.instance.Send(this);

@@ -9,5 +9,6 @@ public class MessageBoss : Message
     public MessageBoss(bool on) : base("boss")
     {
         _on = on;
+        send();
     }
 }

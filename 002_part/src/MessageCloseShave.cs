@@ -9,5 +9,6 @@ public class MessageCloseShave : Message
     public MessageCloseShave(float Y) : base("player")
     {
         _y = Y;
+        send();
     }
 }

@@ -9,5 +9,6 @@ public class MessageGameOver : Message
     public MessageGameOver(int finalScore) : base("gameover")
     {
         _finalScore = finalScore;
+        send();
     }
 }

@@ -6,5 +6,6 @@ public class MessageRestart : Message
 {
     public MessageRestart() : base("player")
     {
+        send();
     }
 }

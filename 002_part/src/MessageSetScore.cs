@@ -9,5 +9,6 @@ public class MessageSetScore : Message
     public MessageSetScore(int amount) : base("score")
     {
         _amount = amount;
+        send();
     }
 }

@@ -6,5 +6,6 @@ public class MessageTurboEnd : Message
 {
     public MessageTurboEnd() : base("boss")
     {
+        send();
     }
 }

@@ -11,42 +11,20 @@ using UnityEngine;
 [Serializable]
 public class Player : MonoBehaviour
 {
-	[NonSerialized]
-	public static float DISTANCE;
-
+	[NonSerialized] public static float DISTANCE;
 	/// <summary>Where the next run starts, in metres (GameOver and ChangeContinueDistance set it).</summary>
-	[NonSerialized]
-	public static float CONTINUE_DISTANCE;
-
-	[NonSerialized]
-	public static float PLAYER_X;
-
+	[NonSerialized] public static float CONTINUE_DISTANCE;
+	[NonSerialized] public static float PLAYER_X;
 	/// <summary>Metres the run advanced this frame; 0 once it is over.</summary>
-	[NonSerialized]
-	public static float PLAYER_DELTA_X;
-
+	[NonSerialized] public static float PLAYER_DELTA_X;
 	/// <summary>How far the surfer, and the view with it, moved along x this frame; it keeps gliding after the run.</summary>
-	[NonSerialized]
-	public static float REAL_DELTA_X;
-
-	[NonSerialized]
-	public static bool IS_ALIVE;
-
-	[NonSerialized]
-	public static bool IS_TURBO;
-
-	[NonSerialized]
-	public static bool TEN_WAVES_MODE;
-
-	[NonSerialized]
-	public static bool PAUSABLE;
-
-	[NonSerialized]
-	public static int BARRELS_COLLECTED_IN_A_ROW;
-
-	[NonSerialized]
-	public static int PLAYER_CHARACTER;
-
+	[NonSerialized] public static float REAL_DELTA_X;
+	[NonSerialized] public static bool IS_ALIVE;
+	[NonSerialized] public static bool IS_TURBO;
+	[NonSerialized] public static bool TEN_WAVES_MODE;
+	[NonSerialized] public static bool PAUSABLE;
+	[NonSerialized] public static int BARRELS_COLLECTED_IN_A_ROW;
+	[NonSerialized] public static int PLAYER_CHARACTER;
 	public static int CHARACTER_STANDARD = 0;
 	public static int CHARACTER_ROBY = 1;
 	public static int CHARACTER_BLUEBERRY = 2;
@@ -54,14 +32,9 @@ public class Player : MonoBehaviour
 	public static int CHARACTER_IJI = 4;
 
 	/// <summary>Gull animation frames (lower-left UV of each cell), made from the atlas in Awake.</summary>
-	[NonSerialized]
-	public static Vector2[] BAT_ANIMATION;
-
-	[NonSerialized]
-	public static Vector2[] BIG_BIRDIE_ANIMATION;
-
-	[NonSerialized]
-	public static Vector2[] BIRDIE_ANIMATION;
+	[NonSerialized] public static Vector2[] BAT_ANIMATION;
+	[NonSerialized] public static Vector2[] BIG_BIRDIE_ANIMATION;
+	[NonSerialized] public static Vector2[] BIRDIE_ANIMATION;
 
 	// HurtEffect prefab, left where a hazard hits.
 	public GameObject _hurtEffect;
@@ -78,27 +51,24 @@ public class Player : MonoBehaviour
 	public TextMesh _wavesText;
 	public BackgroundHandler _background;
 
-	public float _speed = 8;
-	public float _turboSpeed = 20;
+	private float _speed = 8;
+	private float _turboSpeed = 20;
 	// Speed a wave throws the surfer up with; gravity while the touch is held, and while it is not.
-	public float _jumpSpeed = 10;
-	public float _holdGravity = 5;
-	public float _gravity = 30;
-	public float _seaY = -3.8f;
-	public float _topY = 4.2f;
+	private float _jumpSpeed = 10;
+	private float _holdGravity = 5;
+	private float _gravity = 30;
+	private float _seaY = -3.8f;
+	private float _topY = 4.2f;
 	// Gauge shares (1 is full); a turbo empties a full gauge in _turboTime seconds.
-	public float _closeShaveFill = 0.1f;
-	public float _barrelFill = 0.25f;
-	public float _birdFill = 0.05f;
-	public float _turboTime = 5;
+	private float _closeShaveFill = 0.1f;
+	private float _barrelFill = 0.25f;
+	private float _birdFill = 0.05f;
+	private float _turboTime = 5;
 	// Screen widths (or heights) per second a moving touch needs to count as a swipe.
-	public float _swipeSpeed = 2;
+	private float _swipeSpeed = 2;
 
-	[NonSerialized]
-	public static string _travelledKey = "travelled";
-
-	[NonSerialized]
-	public static string _birdsKey = "birds";
+	[NonSerialized] public static string _travelledKey = "travelled";
+	[NonSerialized] public static string _birdsKey = "birds";
 
 	// Ten hops with no touch come to about 55 m: a ten-waves run at most this long surfed the minimal distance.
 	private static int MINIMAL_SCORE = 60;
