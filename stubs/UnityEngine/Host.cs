@@ -41,6 +41,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// The old world is gone: statics that still point into it read it as destroyed, as after a load.
+			foreach(GameObject go in objects) { go.destroyed = true; foreach(Component c in go.components) c.destroyed = true; }
 			objects.Clear(); sceneNames.Clear(); scenes.Clear(); prefabs.Clear(); coroutines.Clear(); destroyQueue.Clear();
 			pendingLoad = null; pendingOps.Clear(); downloads.Clear(); touching.Clear(); Log.Clear(); GuiLabels = new List<string>();
 			QuitRequested = building = inFrame = false;
