@@ -83,4 +83,37 @@ static class Build
 		}
 		throw new System.MissingFieldException(target.GetType().Name, field);
 	}
+
+	// An AudioSource with a silent clip of that name and length (AudioMuter needs every source to have one).
+	public static AudioSource Sound(GameObject go, string clip, float seconds = 0.5f)
+	{
+		AudioSource source = go.AddComponent<AudioSource>();
+		source.clip = AudioClip.Create(clip, (int)(44100 * seconds), 1, 44100, false, false);
+		return source;
+	}
+
+	// The achievements list (OnGUI); it hides the sprites while open.
+	public static AchievementsMenu AchievementsList(GameObject spriteManager)
+	{
+		GameObject listObject = Obj("Achievements Menu", Vector3.zero);
+		AchievementsMenu list = listObject.AddComponent<AchievementsMenu>();
+		list._texture = Texture("white");
+		list._caption = Texture("achievements caption");
+		list._trophy = Texture("trophy");
+		list._new = Texture("new");
+		list._listingBg = Texture("listing");
+		list._scroller = Texture("scroller");
+		list._closeButton = Texture("close");
+		list._gameCenter = Texture("game center");
+		list._bigFont = list._mediumFont = list._smallFont = new Font();
+		list._bgColor = new Color(0, 0, 0, 0.8f);
+		list._yellow = Color.yellow;
+		list._headerColors = new Color[] { Color.white, new Color(0.1f, 0.3f, 0.6f), Color.white };
+		list._takenColor = new Color(0.2f, 0.6f, 1);
+		list._notTakenColor = Color.grey;
+		list._notTakenTrophyColor = new Color(0, 0, 0, 0.5f);
+		list._closeAudio = Sound(listObject, "close");
+		list._spriteManager = spriteManager;
+		return list;
+	}
 }

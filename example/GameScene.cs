@@ -18,12 +18,7 @@ static class GameScene
 		return global::Build.Text(name, new Vector3(x, y, 0), text, parent);
 	}
 
-	static AudioSource Sound(GameObject go, string clip, float seconds = 0.5f)
-	{
-		AudioSource source = go.AddComponent<AudioSource>();
-		source.clip = AudioClip.Create(clip, (int)(44100 * seconds), 1, 44100, false, false);
-		return source;
-	}
+	static AudioSource Sound(GameObject go, string clip, float seconds = 0.5f) { return global::Build.Sound(go, clip, seconds); }
 
 	// A still sprite (an atlas cell) drawn at go, width 1 scaled by go's scale.
 	static T Picture<T>(GameObject go, float w, float h, float left, float bottom) where T : SimpleSpriteLoader
@@ -92,26 +87,8 @@ static class GameScene
 		Sound(popUp, "achievement");
 		O("Achievements", 0, 0).AddComponent<Achievements>()._achievementGetEffect = popUp.AddComponent<AchievementGet>();
 
-		// The achievements list (OnGUI), opened from the game-over panel; it hides the sprites while open.
-		GameObject listObject = O("Achievements Menu", 0, 0);
-		AchievementsMenu list = listObject.AddComponent<AchievementsMenu>();
-		list._texture = global::Build.Texture("white");
-		list._caption = global::Build.Texture("achievements caption");
-		list._trophy = global::Build.Texture("trophy");
-		list._new = global::Build.Texture("new");
-		list._listingBg = global::Build.Texture("listing");
-		list._scroller = global::Build.Texture("scroller");
-		list._closeButton = global::Build.Texture("close");
-		list._gameCenter = global::Build.Texture("game center");
-		list._bigFont = list._mediumFont = list._smallFont = new Font();
-		list._bgColor = new Color(0, 0, 0, 0.8f);
-		list._yellow = Color.yellow;
-		list._headerColors = new Color[] { Color.white, new Color(0.1f, 0.3f, 0.6f), Color.white };
-		list._takenColor = new Color(0.2f, 0.6f, 1);
-		list._notTakenColor = Color.grey;
-		list._notTakenTrophyColor = new Color(0, 0, 0, 0.5f);
-		list._closeAudio = Sound(listObject, "close");
-		list._spriteManager = spriteManager;
+		// The achievements list, opened from the game-over panel.
+		AchievementsMenu list = global::Build.AchievementsList(spriteManager);
 
 		// HUD texts the game-over panel also knows.
 		TextMesh swipe = Txt("Swipe Text", 4.5f, 3.1f, "SWIPE!", view);
@@ -169,7 +146,7 @@ static class GameScene
 		Sound(menuButton, "click");
 		GameObject achievementButton = O("Achievement Button", 11.2f, -3.38f, p, "Button");
 		global::Build.Box(achievementButton, new Vector3(1.2f, 1.2f, 0.2f)).center = new Vector3(0, 0, -1);
-		achievementButton.AddComponent<ActivateOnClick>()._objectToActivate = listObject;
+		achievementButton.AddComponent<ActivateOnClick>()._objectToActivate = list.gameObject;
 		gameOver._menuText = menuButton.GetComponent<TextMesh>();
 		gameOver._menuButton = menuButton.transform;
 		gameOver._achievementButton = achievementButton.transform;

@@ -18,12 +18,7 @@ static class MenuScene
 		return mesh;
 	}
 
-	static AudioSource Sound(GameObject go, string clip)
-	{
-		AudioSource source = go.AddComponent<AudioSource>();
-		source.clip = AudioClip.Create(clip, 22050, 1, 44100, false, false);
-		return source;
-	}
+	static AudioSource Sound(GameObject go, string clip) { return global::Build.Sound(go, clip); }
 
 	// A standard (641x184 px) button with a label; its collider covers its sprite.
 	static T Button<T>(string name, float x, float y, Transform parent, string label) where T : SpriteButton
@@ -109,26 +104,8 @@ static class MenuScene
 		PreInstantiator pre = O("Pre Instantiator", 0, 0).AddComponent<PreInstantiator>();
 		pre._instanceThese = new GameObject[] { waveLoop._waves[0].gameObject };
 
-		// The achievements list (OnGUI), opened from the main page; it hides the sprites while open.
-		GameObject achievementsMenuObject = O("Achievements Menu", 0, 0);
-		AchievementsMenu achievementsMenu = achievementsMenuObject.AddComponent<AchievementsMenu>();
-		achievementsMenu._texture = global::Build.Texture("white");
-		achievementsMenu._caption = global::Build.Texture("achievements caption");
-		achievementsMenu._trophy = global::Build.Texture("trophy");
-		achievementsMenu._new = global::Build.Texture("new");
-		achievementsMenu._listingBg = global::Build.Texture("listing");
-		achievementsMenu._scroller = global::Build.Texture("scroller");
-		achievementsMenu._closeButton = global::Build.Texture("close");
-		achievementsMenu._gameCenter = global::Build.Texture("game center");
-		achievementsMenu._bigFont = achievementsMenu._mediumFont = achievementsMenu._smallFont = new Font();
-		achievementsMenu._bgColor = new Color(0, 0, 0, 0.8f);
-		achievementsMenu._yellow = Color.yellow;
-		achievementsMenu._headerColors = new Color[] { Color.white, new Color(0.1f, 0.3f, 0.6f), Color.white };
-		achievementsMenu._takenColor = new Color(0.2f, 0.6f, 1);
-		achievementsMenu._notTakenColor = Color.grey;
-		achievementsMenu._notTakenTrophyColor = new Color(0, 0, 0, 0.5f);
-		achievementsMenu._closeAudio = Sound(achievementsMenuObject, "close");
-		achievementsMenu._spriteManager = spriteManager;
+		// The achievements list, opened from the main page.
+		AchievementsMenu achievementsMenu = global::Build.AchievementsList(spriteManager);
 
 		// The menu template MenuCreator copies (then destroys it and its rate pop-up; the copy keeps its own).
 		Transform menu = O("Main Menu", 0, 0).transform;
@@ -153,7 +130,7 @@ static class MenuScene
 		MainMenu mainMenu = titlePage.AddComponent<MainMenu>();
 		mainMenu._x = 0;
 		mainMenu._destroyThis = touchText.gameObject;
-		mainMenu._achievementsMenuObject = achievementsMenuObject;
+		mainMenu._achievementsMenuObject = achievementsMenu.gameObject;
 		mainMenu._otherButtons = new GameObject[] { gameCenter, leaderboards };
 		Transform content = O("Main Content", 0, 0, titlePage.transform).transform;
 		content.gameObject.AddComponent<ScrollToPositionY>()._scrollSpeed = 5;
@@ -176,7 +153,7 @@ static class MenuScene
 		ScrollMenuContent down = Button<SpriteButton>("More Button", 3.5f, -2.5f, content, "MORE").gameObject.AddComponent<ScrollMenuContent>();
 		down._scrollTo = 10;
 		// The lower half (seen once the content has scrolled up by 10).
-		Button<SpriteButton>("Achievements Button", -3.5f, -8.5f, content, "ACHIEVEMENTS").gameObject.AddComponent<ActivateOnClick>()._objectToActivate = achievementsMenuObject;
+		Button<SpriteButton>("Achievements Button", -3.5f, -8.5f, content, "ACHIEVEMENTS").gameObject.AddComponent<ActivateOnClick>()._objectToActivate = achievementsMenu.gameObject;
 		TextMesh total = Txt("Achievements Total", 0, -8.5f, "", content);
 		total.gameObject.AddComponent<TotalAchToText>()._t = total;
 		ScrollMenuContent up = Button<SpriteButton>("Up Button", 3.5f, -8.5f, content, "BACK UP").gameObject.AddComponent<ScrollMenuContent>();

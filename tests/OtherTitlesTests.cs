@@ -1,28 +1,24 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
 using UnityEngine;
 using Xunit;
-using ZenviDor.OtherTitles;
 
-// O1-O3: the other-titles menu against an HTTP listener on loopback that serves the titles server's
-// sample data; WWW reaches it as its proxy, as a run reaches the titles server through http_proxy.
+// O1-O3: the other-titles menu in the example's "menu" scene, against an HTTP listener on loopback that serves
+// the titles server's sample data; WWW reaches it as its proxy, as a run reaches the titles server through http_proxy.
 public class OtherTitlesTests
 {
-	static readonly string Repo = FindRepo(AppContext.BaseDirectory);
-	static readonly string Served = Path.Combine(Repo, "stubs", "titles-server", "data");
+	static readonly string Served = Path.Combine(FindRepo(AppContext.BaseDirectory), "stubs", "titles-server", "data");
 	static readonly List<string> Requests = new List<string>();
 	static bool Down;
+	static readonly string[] Titles = { "Pixel Farm", "Moon Miner", "Tiny Tanks" }; // Android links, "Surf Rider" filtered, spotlight first
 
 	static OtherTitlesTests() { StartServer(); }
 
@@ -54,178 +50,108 @@ public class OtherTitlesTests
 		}
 	}
 
-	class Scene { public OtherTitlesMenu Menu; public GameObject Button, SpotIcon, Hidden, Back; public TextMesh Status; public bool? Error; }
-
-	static string NewDataFolder() { return Path.Combine(AppContext.BaseDirectory, "othertitles-data", Guid.NewGuid().ToString("N")); }
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	// A start of the menu scene: camera, item prefab, the menu (hidden until shown), the "more titles"
-	// button and its loader; runs frames until the background preparation reports, then lets the button slide.
-	static Scene Load(string dataPath)
+	// A fresh world on a new data folder with the example's scenes registered (and the titles server up).
+	internal static string Begin(string data = null)
 	{
 		Host.Reset();
-		Host.DataPath = dataPath;
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.transform.position = new Vector3(0, 0, -10);
-		Camera camera = cam.AddComponent<Camera>();
-		camera.orthographic = true;
-		camera.orthographicSize = 5;
+		Host.DataPath = data ?? Path.Combine(Path.GetTempPath(), "menu-tests", Guid.NewGuid().ToString("N"));
+		Scenes.RegisterAll();
+		return Host.DataPath;
+	}
 
-		GameObject item = new GameObject("OtherTitlesItem");
-		item.active = false;
-		item.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
-		item.AddComponent<BrowserOpener>();
-		Child(item, "Icon").AddComponent<MeshRenderer>();
-		Child(item, "Text").AddComponent<TextMesh>();
-		Host.RegisterPrefab("OtherTitlesItem", item);
-
-		Scene s = new Scene();
-		s.Hidden = new GameObject("MainMenuPage");
-		GameObject menuGo = new GameObject("OtherTitlesMenu");
-		menuGo.active = false;
-		Child(menuGo, "ContentAnchor").transform.localPosition = new Vector3(-4, 0, 0);
-		s.Status = Child(menuGo, "StatusText").AddComponent<TextMesh>();
-		s.Back = Child(menuGo, "BackButton");
-		s.Back.AddComponent<SendMessageButton>()._message = "ClickedBack";
-		s.Menu = menuGo.AddComponent<OtherTitlesMenu>();
-		s.Menu._scrollSeconds = 0.5f;
-		s.Menu._gameObjectsToDeActivateOnShow = new GameObject[] { s.Hidden };
-		typeof(OtherTitlesMenu).GetField("_filteredTitles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(s.Menu, new string[] { "Surf Rider" });
-		s.Menu._backgroundLoadingDone += error => s.Error = error;
-
-		s.Button = new GameObject("MoreTitlesButton");
-		s.SpotIcon = Child(s.Button, "SpotlightIcon");
-		s.SpotIcon.AddComponent<MeshRenderer>();
-		OtherTitlesManagedLoader loader = new GameObject("OtherTitlesLoader").AddComponent<OtherTitlesManagedLoader>();
-		loader._objToShowWhenLoaded = s.Button;
-		loader._otherTitlesMenu = s.Menu;
-		loader._spotLightIcon = s.SpotIcon;
-		loader._animateSecs = 0.5f;
-		loader._objHiddenPosOffset = new Vector3(3, 0, 0);
-
-		for(int i = 0; i < 5000 && null == s.Error; i++) { Host.Frame(); Thread.Sleep(1); }
+	// Starts the menu scene and runs it until the titles' background preparation reports (true: an error),
+	// then lets the "more titles" button slide in.
+	internal static bool? StartMenu(string data = null)
+	{
+		Begin(data);
+		Host.Start("menu");
+		bool? error = null;
+		Find("OtherTitlesMenu").GetComponent<OtherTitlesMenu>()._backgroundLoadingDone += e => error = e;
+		for(int i = 0; i < 3000 && error == null; i++) Host.Frame();
 		Host.Wait(1f);
-		return s;
+		return error;
 	}
 
-	// Shows the menu as the "more titles" ActivationButton does; returns the grid's texts in grid order.
-	static string[] Show(Scene s)
+	internal static GameObject Find(string name) { return Host.Objects.First(go => go.name == name); }
+
+	internal static void Tap(float x, float y)
 	{
-		s.Menu.gameObject.SetActiveRecursively(true);
+		Host.MouseDown(x, y);
+		Host.Frame();
+		Host.MouseUp(x, y);
+		Host.Frame();
+	}
+
+	// Taps "more titles" and returns the grid's texts, left to right.
+	static string[] OpenGrid()
+	{
+		Tap(864, 58);
 		Host.Wait(1f);
-		return Items(s).Select(t => t.Find("Text").GetComponent<TextMesh>().text).ToArray();
-	}
-
-	static IEnumerable<Transform> Items(Scene s)
-	{
-		return s.Menu.transform.Find("ContentAnchor").Cast<Transform>().Where(t => t.gameObject.active)
-			.OrderBy(t => t.localPosition.y * 100 + t.localPosition.x);
-	}
-
-	static void Run(IEnumerator routine)
-	{
-		while(routine.MoveNext())
-			while(routine.Current is WWW www && !www.isDone) Thread.Sleep(5);
+		return Find("ContentAnchor").transform.Cast<Transform>().Where(t => t.gameObject.active).OrderBy(t => t.position.x)
+			.Select(t => t.Find("Text").GetComponent<TextMesh>().text).ToArray();
 	}
 
 	[Fact]
-	public void O1_FirstStartSyncsAndFillsTheGrid_SecondStartSameDayUsesTheLocalCopy()
+	public void O1_FirstStartSyncsAndFillsTheGrid_SecondStartSameDayReadsTheLocalCopy()
 	{
-		string data = NewDataFolder();
-		Scene s = Load(data);
-		Assert.Contains("/titles.xml", Requests);
+		int before = Requests.Count;
+		string data = Begin();
+		Assert.False(StartMenu(data));
+		Assert.Contains("/titles.xml", Requests.Skip(before));
 		Assert.Equal(5, Directory.GetFiles(Path.Combine(data, "OtherTitles"), "*.png").Length);
-		string[] grid = Show(s);
-		Assert.Equal(new[] { "Pixel Farm", "Moon Miner", "Tiny Tanks" }, grid);
-		Assert.False(s.Hidden.active);
+		Assert.Equal(Titles, OpenGrid());
 
+		// The local copy (store links with '&') reads back: no request, the same grid, the spotlight first.
 		int requests = Requests.Count;
-		s = Load(data);
+		Assert.False(StartMenu(data));
+		Assert.Equal(Titles, OpenGrid());
 		Assert.Equal(requests, Requests.Count);
-		Assert.Equal(grid, Show(s));
 	}
 
 	[Fact]
-	public void O2_PreparedInBackground_ButtonSlidesIn_ServerDownLeavesItHidden()
+	public void O2_PreparedInBackground_ButtonSlidesIn_ServerDownShowsTheErrorOrTheLocalCopy()
 	{
-		string data = NewDataFolder();
-		Scene s = Load(data);
-		Assert.False(s.Error);
-		Assert.Equal(7.5f, s.Button.transform.position.x, 2);
-		Assert.True(s.SpotIcon.active);
-		Assert.NotNull(s.Menu.GetSpotlightIconTexture());
-		Assert.Same(s.Menu.GetSpotlightIconTexture(), s.SpotIcon.renderer.sharedMaterials[0].GetTexture("_MainTex"));
+		string data = Begin();
+		Assert.False(StartMenu(data));
+		OtherTitlesMenu menu = Find("OtherTitlesMenu").GetComponent<OtherTitlesMenu>();
+		Assert.False(menu.gameObject.active);
+		Assert.Equal(5.9f, Find("MoreTitlesButton").transform.position.x, 2); // on screen: right edge 7.5, offset -1.6
+		Assert.NotNull(menu.GetSpotlightIconTexture());
+		Assert.Same(menu.GetSpotlightIconTexture(), Find("SpotlightIcon").renderer.sharedMaterials[0].GetTexture("_MainTex"));
 
 		Down = true;
 		try
 		{
-			s = Load(NewDataFolder());
-			Assert.True(s.Error);
-			Assert.Contains("error communicating with the server", s.Status.text);
-			Assert.Equal(10.5f, s.Button.transform.position.x, 2);
+			Assert.True(StartMenu());
+			Assert.Contains("error communicating with the server", Find("StatusText").GetComponent<TextMesh>().text);
+			Assert.Equal(9.9f, Find("MoreTitlesButton").transform.position.x, 2); // still hidden, 4 to the right
 
-			// A local copy from an earlier day still shows its titles when the server is down.
+			// A local copy from an earlier day: the sync is tried, fails, and the local titles show.
 			string xml = Path.Combine(data, "OtherTitles", "titles.xml");
 			XmlDocument doc = new XmlDocument();
 			doc.Load(xml);
 			doc.DocumentElement.SetAttribute("updated", DateTime.Today.AddDays(-1).ToString("s"));
 			doc.Save(xml);
 			int requests = Requests.Count;
-			s = Load(data);
+			Assert.False(StartMenu(data));
 			Assert.Equal(requests + 1, Requests.Count);
-			Assert.False(s.Error);
-			Assert.Equal(new[] { "Pixel Farm", "Moon Miner", "Tiny Tanks" }, Show(s));
+			Assert.Equal(Titles, OpenGrid());
 		}
 		finally { Down = false; }
 	}
 
 	[Fact]
-	public void O3_ClickOnATitleOpensItsAndroidLink_BackHidesTheMenu()
+	public void O3_TapOnATitleOpensItsAndroidLink_BackHidesTheMenu()
 	{
-		Scene s = Load(NewDataFolder());
-		Show(s);
-		Vector3 p = Items(s).First(t => t.Find("Text").GetComponent<TextMesh>().text == "Moon Miner").position;
-		Host.MouseDown((p.x / 7.5f + 1) * 480, (p.y / 5f + 1) * 320);
-		Host.Frame();
+		StartMenu();
+		OpenGrid();
+		Assert.False(Find("MoreTitlesButton").active);
+		Tap(333, 339);
 		Assert.Equal(new[] { "OpenURL: https://play.example.com/store/apps/details?id=com.studiotitles.moonminer&referrer=othertitles" },
 			Host.Log.Where(l => l.StartsWith("OpenURL")).ToArray());
 
-		s.Back.SendMessage("clicked");
-		Assert.False(s.Menu.gameObject.active);
-		Assert.True(s.Hidden.active);
-	}
-
-	[Fact]
-	public void LocalCopyReadsBackWithAmpersandsInStoreLinks()
-	{
-		Host.Reset();
-		Host.DataPath = NewDataFolder();
-		XmlDocument doc = new XmlDocument();
-		doc.Load(Path.Combine(Served, "titles.xml"));
-		OtherTitlesIO io = OtherTitlesIO.Instance;
-		io.SetSpotlightData(doc.SelectSingleNode("Items/Spotlight"));
-		io.SyncWithThese(doc.SelectNodes("Items/Item"));
-		int completed = 0;
-		Action done = () => completed++;
-		OtherTitlesIO.CompletedDownloadingMissingIcons += done;
-		Run(io.DownloadMissingIcons());
-		OtherTitlesIO.CompletedDownloadingMissingIcons -= done;
-		string written = string.Join("\n", io.GetTitles());
-		string spotlight = io.GetSpotlightData().ToXML();
-
-		Run(io.LoadFromDisk());
-		Assert.Equal(1, completed);
-		Assert.Equal(DateTime.Today, OtherTitlesIO.localDataLastUpdated.Date);
-		Assert.Equal(written, string.Join("\n", io.GetTitles()));
-		Assert.Equal(spotlight, io.GetSpotlightData().ToXML());
-		Assert.Contains("id=com.studiotitles.moonminer&referrer=othertitles", written);
-		Assert.All(io.GetTitles(), t => Assert.True(t.DoesTextureExist()));
+		Tap(77, 563);
+		Assert.False(Find("OtherTitlesMenu").active);
+		Assert.True(Find("MoreTitlesButton").active);
 	}
 }
