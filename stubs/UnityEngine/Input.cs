@@ -47,7 +47,7 @@ namespace UnityEngine
 		static Vector3 mouse;
 		static Vector2 delta;
 		static bool held, down, up, moved;
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 		static string typed = string.Empty;
 		internal static string typedForGui;
 
@@ -57,7 +57,7 @@ namespace UnityEngine
 			mouse = Vector3.zero;
 			delta = Vector2.zero;
 			held = down = up = moved = false;
-			keys.Clear(); keysDown.Clear(); keysUp.Clear();
+			keys.Clear(); keysDown.Clear();
 			typed = string.Empty;
 			typedForGui = null;
 		}
@@ -66,7 +66,7 @@ namespace UnityEngine
 		{
 			down = up = moved = false;
 			delta = Vector2.zero;
-			keysDown.Clear(); keysUp.Clear();
+			keysDown.Clear();
 			typed = string.Empty;
 			bool mouseTaken = false, keysTaken = false;
 			while(queue.Count > 0)
@@ -87,7 +87,7 @@ namespace UnityEngine
 				{
 					keysTaken = true;
 					if(e.kind == 4) { if(keys.Add(e.key)) keysDown.Add(e.key); }
-					else if(e.kind == 5) { if(keys.Remove(e.key)) keysUp.Add(e.key); }
+					else if(e.kind == 5) keys.Remove(e.key);
 					else typed += e.text;
 				}
 			}
@@ -100,9 +100,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static bool anyKeyDown { get { return keysDown.Count > 0 || down || typed.Length > 0; } }
-		public static string inputString { get { return typed; } }
 		public static DeviceOrientation deviceOrientation { get { return Host.DeviceOrientation; } }
 		public static int touchCount { get { return held || up ? 1 : 0; } }
 		public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new Touch[] { GetTouch(0) }; } }
