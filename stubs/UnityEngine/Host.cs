@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float FrameTime = 1f / 30f;
 		public static string DataPath = Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? Path.Combine(Environment.CurrentDirectory, "data");
 		public static bool InternetReachable = true;
-		/// <summary>Input.deviceOrientation (not in HOST_API.md: added so OrientScreen can be driven).</summary>
+		/// <summary>Input.deviceOrientation, so OrientScreen can be driven.</summary>
 		public static DeviceOrientation DeviceOrientation = DeviceOrientation.LandscapeLeft;
 		public static Action<string> OnLog;
 		public static List<string> Log { get; } = new List<string>();

@@ -184,11 +184,11 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
-	/// <summary>Seedable through Random.seed; Host.Reset seeds it with 0.</summary>
+	/// <summary>Seeded from the clock at start, as the engine is; seedable through Random.seed; Host.Reset seeds it with 0.</summary>
 	public static class Random
 	{
-		static int _seed;
-		static System.Random rng = new System.Random(0);
+		static int _seed = Environment.TickCount;
+		static System.Random rng = new System.Random(_seed);
 		public static int seed { get { return _seed; } set { _seed = value; rng = new System.Random(value); } }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
