@@ -11,8 +11,9 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-// O1-O3: the other-titles menu in the example's "menu" scene, against an HTTP listener on loopback that serves
+// O1-O3, O8, O9: the other-titles menu in the example's "menu" scene, against an HTTP listener on loopback that serves
 // the titles server's sample data; WWW reaches it as its proxy, as a run reaches the titles server through http_proxy.
+// O6, O7: the screen helpers of the "intro" scene.
 public class OtherTitlesTests
 {
 	static readonly string Served = Path.Combine(FindRepo(AppContext.BaseDirectory), "stubs", "titles-server", "data");
@@ -153,5 +154,58 @@ public class OtherTitlesTests
 		Tap(77, 563);
 		Assert.False(Find("OtherTitlesMenu").active);
 		Assert.True(Find("MoreTitlesButton").active);
+	}
+
+	[Fact]
+	public void O6_HoldingBackOneSecondDoesNotQuit_TwoSecondsDoes()
+	{
+		Begin();
+		Host.Start("intro");
+		Host.KeyDown(KeyCode.Escape);
+		Host.Wait(1f);
+		Host.KeyUp(KeyCode.Escape);
+		Host.Frame();
+		Assert.DoesNotContain("Quit", Host.Log);
+		Host.KeyDown(KeyCode.Escape);
+		Host.Wait(2.1f);
+		Assert.Contains("Quit", Host.Log);
+	}
+
+	[Fact]
+	public void O7_TheScreenNeverSleepsAtTheStart_AfterTheWaitTheSystemSettingIsBack()
+	{
+		Begin();
+		Host.Start("intro");
+		Host.Frame();
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		Host.Wait(3f); // ScreenSleepReset.WaitSecs
+		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
+	}
+
+	[Fact]
+	public void O8_BackStandsItsOffsetInsideTheLeftEdge_TheStatusText32PixelsFromIt()
+	{
+		StartMenu();
+		OpenGrid();
+		Assert.Equal(-7.5f + 1.2f, Find("BackButton").transform.position.x, 2); // the screen's left edge at x -7.5
+		Assert.Equal(-7.5f + 32 / 64f, Find("StatusText").transform.position.x, 2); // 64 pixels a unit
+	}
+
+	[Fact]
+	public void O9_MoreTitlesSwingsWithinItsRotationMax()
+	{
+		Begin();
+		Host.Start("menu");
+		Transform button = Find("MoreTitlesButton").transform;
+		List<float> angles = new List<float>();
+		for(int i = 0; i < 30; i++)
+		{
+			Host.Frame();
+			float z = button.rotation.eulerAngles.z;
+			angles.Add(z > 180 ? z - 360 : z);
+		}
+		Assert.All(angles.Zip(angles.Skip(1)), a => Assert.NotEqual(a.First, a.Second));
+		Assert.All(angles, a => Assert.InRange(a, -8.001f, 8.001f));
+		Assert.True(angles.Max() - angles.Min() > 8);
 	}
 }

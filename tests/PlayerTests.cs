@@ -1,4 +1,5 @@
-// Tests of the run in the example's game scene: the run (G9), game over and restart (G10), pause (G11), and the
+// Tests of the run in the example's game scene: the run (G9), game over and restart (G10), pause (G11), the
+// achievements list from the game-over panel (G8), and the
 // rules they rest on (game over only outside turbo, gauge and turbo, ten waves, an achievement posted once).
 // Birds and barrels are the game's own: a pooled Gull or a copy of the Spawner's barrel placed at the surfer.
 using System;
@@ -56,12 +57,12 @@ public class PlayerTests
 
 	static void Tap(float x, float y) { Host.MouseDown(x, y); Host.Frame(); Host.MouseUp(x, y); Host.Frame(); }
 
-	static void Swipe()
+	internal static void Swipe(float x1 = 200, float y1 = 320, float x2 = 800, float y2 = 320)
 	{
-		Host.MouseDown(200, 320);
+		Host.MouseDown(x1, y1);
 		Host.Frame();
-		for(int i = 1; i <= 5; i++) { Host.MouseMove(200 + 120 * i, 320); Host.Frame(); }
-		Host.MouseUp(800, 320);
+		for(int i = 1; i <= 5; i++) { Host.MouseMove(x1 + (x2 - x1) * i / 5, y1 + (y2 - y1) * i / 5); Host.Frame(); }
+		Host.MouseUp(x2, y2);
 		Host.Frame();
 	}
 
@@ -188,6 +189,26 @@ public class PlayerTests
 		for(int i = 0; i < 10; i++) Bird(p, 1.6f, true);
 		Assert.Equal(1f, Gauge());
 		Assert.False(popUp.active);
+		NoErrors();
+	}
+
+	[Fact]
+	public void G8_TheListShowsTheAwardsAndTheTotal_ATapTopRightClosesItClearsTheNewMarksShowsTheSprites()
+	{
+		Start(tenWaves: true);
+		for(int i = 0; i < 600 && Player.IS_ALIVE; i++) Host.Frame(); // earns Beach boy
+		Host.Wait(2);
+		Tap(877, 104);
+		Host.Wait(2);
+		Assert.Contains("BABY STEPS", Host.GuiLabels); // the first rows: not taken yet
+		Assert.Contains("Surf 250 meters", Host.GuiLabels);
+		Assert.Contains("1/35", Host.GuiLabels);
+		Assert.True(Achievements.hasNew());
+		Assert.False(Find(" SpriteManager").active);
+		Tap(930, 600);
+		Assert.False(Find("Achievements Menu").active);
+		Assert.False(Achievements.hasNew());
+		Assert.True(Find(" SpriteManager").active);
 		NoErrors();
 	}
 }
