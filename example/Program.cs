@@ -69,14 +69,16 @@ static class Program
 
 	static KeyCode Key(string s) { return Enum.Parse<KeyCode>(s, true); }
 
-	// Active objects as a tree (roots in creation order) with position, texts and sprite state; then the GUI labels.
+	// Whether the screen is kept awake; active objects as a tree (roots in creation order) with position, z rotation, texts
+	// and sprite state; then the GUI labels.
 	static void Show()
 	{
 		Dictionary<GameObject, Sprite> sprites = new Dictionary<GameObject, Sprite>();
 		foreach(SpriteManager manager in UnityEngine.Object.FindObjectsOfType(typeof(SpriteManager)))
 			foreach(Sprite s in manager.sprites)
 				if(s.client != null) sprites[s.client] = s;
-		Console.WriteLine("scene \"" + Application.loadedLevelName + "\", " + Time.timeSinceLevelLoad.ToString("F1", CultureInfo.InvariantCulture) + " s in:");
+		Console.WriteLine("scene \"" + Application.loadedLevelName + "\", " + Time.timeSinceLevelLoad.ToString("F1", CultureInfo.InvariantCulture) + " s in"
+			+ (Screen.sleepTimeout == SleepTimeout.NeverSleep ? ", the screen never sleeps:" : ":"));
 		foreach(GameObject go in Host.Objects)
 			if(go.transform.parent == null) Show(go, "  ", sprites);
 		Console.WriteLine(Host.GuiLabels.Count == 0 ? "GUI: none" : "GUI: \"" + string.Join("\" \"", Host.GuiLabels) + "\"");
@@ -89,6 +91,8 @@ static class Program
 			Vector3 p = go.transform.position;
 			StringBuilder sb = new StringBuilder(indent + go.name);
 			sb.Append(string.Format(CultureInfo.InvariantCulture, " ({0:F2}, {1:F2}, {2:F2})", p.x, p.y, p.z));
+			float z = go.transform.rotation.eulerAngles.z;
+			if(Mathf.Abs(z) > 0.05f) sb.Append(string.Format(CultureInfo.InvariantCulture, " rot {0:F1}", z > 180 ? z - 360 : z));
 			if(!string.IsNullOrEmpty(go.tag) && go.tag != "Untagged") sb.Append(" [" + go.tag + "]");
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			if(mesh != null) sb.Append(" \"" + mesh.text + "\"");
