@@ -80,6 +80,12 @@ public class MenuTests
 		Assert.Equal(new[] { "LoadLevel: logos", "LoadLevel: intro", "PlayFullScreenMovie: Video/studio_intro.mp4", "PlayFullScreenMovie: Video/game_intro.mp4", "LoadLevel: menu" },
 			Host.Log.Where(l => l.StartsWith("LoadLevel") || l.StartsWith("PlayFullScreenMovie")).ToArray());
 		Assert.Equal("menu", Application.loadedLevelName);
+
+		// A player with no movie path counts as done: the playlist goes on to the menu.
+		Host.Start("intro");
+		OtherTitlesTests.Find("GameMovie").GetComponent<FullScreenMoviePlayer>()._movieUrl = "";
+		Host.Wait(8f);
+		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
 	// Slides the main page in, then taps a button on it (Play, Options, Characters, Share, More).

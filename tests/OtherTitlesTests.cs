@@ -107,6 +107,14 @@ public class OtherTitlesTests
 		Assert.False(StartMenu(data));
 		Assert.Equal(Titles, OpenGrid());
 		Assert.Equal(requests, Requests.Count);
+
+		// Shown with no preparation in the background: the grid fills once the titles have loaded.
+		Begin(data);
+		Host.Start("menu");
+		UnityEngine.Object.DestroyImmediate(Find("OtherTitlesLoader"));
+		Host.Wait(1f);
+		Assert.Equal(Titles, OpenGrid());
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error"));
 	}
 
 	[Fact]

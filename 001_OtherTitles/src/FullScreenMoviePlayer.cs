@@ -36,6 +36,7 @@ public class FullScreenMoviePlayer : MonoBehaviour
 		if(string.IsNullOrEmpty(_movieUrl))
 		{
 			yield return null;
+			isDone = true;
 		}
 		else
 		{

@@ -44,7 +44,7 @@ public class OtherTitlesManagedLoader : MonoBehaviour
 		
 		
 		_objShownHorizAlignedPos = _objToShowWhenLoaded.transform.position;
-		_objShownHorizAlignedPos.x = (screenXdist * (0.5f * xDir)) + _objHorizAlign_Offset;
+		_objShownHorizAlignedPos.x = Camera.main.transform.position.x + (screenXdist * (0.5f * xDir)) + _objHorizAlign_Offset;
 		_objHiddenPos = _objShownHorizAlignedPos + _objHiddenPosOffset;
 		
 		_objToShowWhenLoaded.transform.position = _objHiddenPos;

@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Text;
+using System.Security;
 using System.Collections.Generic;
 
 #region OtherTitle Spotlight
@@ -44,13 +45,13 @@ public sealed class OtherTitles_Spotlight
 			{
 				if(!string.IsNullOrEmpty(alt))
 				{
-					sb.Append(string.Format("<Alt>{0}</Alt>", alt));
+					sb.Append(string.Format("<Alt>{0}</Alt>", SecurityElement.Escape(alt)));
 				}
 			}
 			alternatives = sb.ToString();
 		}
 
-		return string.Format("<Spotlight><Try>{0}</Try>{1}</Spotlight>", FirstOption, alternatives);
+		return string.Format("<Spotlight><Try>{0}</Try>{1}</Spotlight>", SecurityElement.Escape(FirstOption), alternatives);
 	}
 	
 	public static OtherTitles_Spotlight FromXML(XmlNode xml)
@@ -58,7 +59,7 @@ public sealed class OtherTitles_Spotlight
 		OtherTitles_Spotlight spotlight = new OtherTitles_Spotlight();
 		
 		XmlNode firstOption = xml.SelectSingleNode("Try");
-		spotlight.FirstOption = (null == firstOption) ? string.Empty : firstOption.InnerXml;
+		spotlight.FirstOption = (null == firstOption) ? string.Empty : firstOption.InnerText;
 		
 		XmlNodeList alternatives = xml.SelectNodes ("Alt");
 		if(null != alternatives && alternatives.Count > 0)
@@ -66,7 +67,7 @@ public sealed class OtherTitles_Spotlight
 			List<string> tempAlt = new List<string>();
 			foreach(XmlNode altNode in alternatives)
 			{
-				string innerText = altNode.InnerXml.Trim();
+				string innerText = altNode.InnerText.Trim();
 				if(!string.IsNullOrEmpty(innerText))
 				{
 					tempAlt.Add (innerText);

@@ -96,7 +96,7 @@ public class OtherTitlesMenu : MonoBehaviour
 		
 		gameObject.SetActiveRecursively(true);
 		
-		if(!_hasFilledTheMenu)
+		if(!_hasFilledTheMenu && null != _loadedBlueprints)
 		{
 			FillTheMenu();
 		}
@@ -233,8 +233,7 @@ public class OtherTitlesMenu : MonoBehaviour
 			float timeOut = 30f;
 			float syncDuration = 0f;
 			while(null == _siteContent 
-			      || !_siteContent.isDone 
-			      || !string.IsNullOrEmpty(_siteContent.error) )
+			      || !_siteContent.isDone )
 			{
 				syncDuration += Time.deltaTime;
 				yield return null;
@@ -408,6 +407,11 @@ public class OtherTitlesMenu : MonoBehaviour
 		
 		
 		_loadedBlueprints = loadedTitles;
+		if(!_backgroundLoading && !_hasFilledTheMenu)
+		{
+			FillTheMenu();
+			_contentAnchor.SetActiveRecursively(true);
+		}
 		
 		OtherTitlesIO.CompletedDownloadingMissingIcons -= ServerSyncingDone;
 	}
