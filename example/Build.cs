@@ -84,7 +84,7 @@ static class Build
 		throw new System.MissingFieldException(target.GetType().Name, field);
 	}
 
-	// An AudioSource with a silent clip of that name and length (AudioMuter needs every source to have one).
+	// An AudioSource with a silent clip of that name and length.
 	public static AudioSource Sound(GameObject go, string clip, float seconds = 0.5f)
 	{
 		AudioSource source = go.AddComponent<AudioSource>();

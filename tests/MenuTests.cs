@@ -35,10 +35,12 @@ public class MenuTests
 		Host.Wait(2f);
 		TextMesh music = GameObject.Find("Music Toggle Label").GetComponent<TextMesh>();
 		Assert.Equal("MUSIC: ON", music.text);
+		Camera.main.gameObject.AddComponent<AudioSource>(); // a source with no clip yet, found first
 		Host.MouseDown(256, 448);
 		Host.Frame();
 		Assert.Equal("MUSIC: OFF", music.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("musicoption"));
+		Assert.True(GameObject.Find("Menu Music").audio.mute);
 		Host.MouseUp(256, 448);
 		Host.Frame();
 		Assert.Equal("MUSIC: OFF", music.text);

@@ -201,8 +201,9 @@ public class AchievementsMenu : MonoBehaviour {
 				_scrollSpeed *= 1-dt*4;
 			}
 			// Horizontal panning is only possible when the screen is narrower than the GUI.
-			// _letGoFirst is never set in this code, so the pan stays off.
+			// The pan waits until the press that opened the menu has been let go.
 			if(Screen.width<_guiWidth) {
+				if(!Input.GetMouseButton(0)) _letGoFirst = true;
 				if(Input.GetMouseButton(0) && _letGoFirst) {
 					_scrollX-= TouchInput.getHighestDelta().x;
 					_scrollX = Mathf.Clamp(_scrollX,(Screen.width-_guiWidth)*0.5f,(_guiWidth-Screen.width)*0.5f);

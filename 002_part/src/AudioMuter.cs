@@ -22,8 +22,8 @@ public class AudioMuter : MonoBehaviour
 		
 		foreach( AudioSource source in audioSources )
 		{
-			// Only clips whose name matches the configured music name count as music.
-			if( source.clip.name == MUSIC_NAME )
+			// Only clips whose name matches the configured music name count as music; a source with no clip counts as sfx.
+			if( source.clip != null && source.clip.name == MUSIC_NAME )
 				source.mute = muteMusic;
 			else
 				source.mute = muteSfx;

@@ -6,9 +6,9 @@ public class BringToFront : MonoBehaviour
 	/// Sprites listed here are pushed to the front every frame; bottom layer first, so the top
 	/// layer ends up in front of it.
 	/// </summary>
-	private static Sprite[] _layerBottom;
+	private static Sprite[] _layerBottom = new Sprite[ 0 ];
 	
-	private static Sprite[] _layerTop;
+	private static Sprite[] _layerTop = new Sprite[ 0 ];
 	
 	private SpriteManager _manager;
 	

@@ -65,6 +65,7 @@ public class Clicker : MonoBehaviour
 	{
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit;
+		_pressedDownOnThisButton = null;
 		if( Physics.Raycast( ray, out hit, 100 ) )
 		{
 			if( hit.collider.gameObject.CompareTag( "Button" ) )
@@ -74,7 +75,7 @@ public class Clicker : MonoBehaviour
 			}
 			else
 			{
-				// Pressing empty space leaves the previous button remembered.
+				// Pressing anything but a button forgets the previous one.
 				_pressedDownOnThisButton = null;
 			}
 		}

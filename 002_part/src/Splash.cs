@@ -10,13 +10,12 @@ public class Splash : MonoBehaviour{
 	
 	public virtual void Start ()
 	{
-		_origPos = transform.position;
+		_origPos = transform.localPosition;
 	}
 	
 	public virtual void Update ()
 	{
-		// Jitters up to 0.1 around the start position. Start stores the world position but
-		// localPosition is written here.
+		// Jitters up to 0.1 around the start position, both local.
 		transform.localPosition = _origPos + new Vector3(Random.value*0.1f, Random.value*0.1f,0);
 	}
 }
