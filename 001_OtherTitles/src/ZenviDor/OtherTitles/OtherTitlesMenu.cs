@@ -194,8 +194,7 @@ public class OtherTitlesMenu : MonoBehaviour
 			bool allExist = true;
 			foreach(OtherTitleBlueprint OTB in loadedTitles)
 			{
-				bool exists = OTB.DoesTextureExist();
-				allExist &= exists;
+				allExist &= OTB.DoesTextureExist();
 				if(!allExist)
 					break;
 			}
@@ -575,8 +574,7 @@ namespace ZenviDor.OtherTitles
 			catch(Exception ex)
 			{
 				noErr = false;
-				Exception e = ex;
-				Debug.LogError(string.Format("Error in OtherTitlesTitle:Ctor, Failed to open image at \"{0}\" ! Message:\n{1}", imgPath, e.Message));
+				Debug.LogError(string.Format("Error in OtherTitlesTitle:Ctor, Failed to open image at \"{0}\" ! Message:\n{1}", imgPath, ex.Message));
 			}
 			finally
 			{
@@ -611,7 +609,7 @@ namespace ZenviDor.OtherTitles
 			}
 			text.text = bluePrint.ID.Trim();
 			
-			browserOpener = (BrowserOpener)gameObject.GetComponent<BrowserOpener>();
+			browserOpener = gameObject.GetComponent<BrowserOpener>();
 			if(null == browserOpener)
 			{
 				Debug.LogError("Prefab has no BrowserOpener-component !");
@@ -641,10 +639,8 @@ namespace ZenviDor.OtherTitles
 			if(null == gameObject)
 				return;
 			
-			Transform t = gameObject.transform;
-			Vector3 zero = Vector3.zero;
-			gameObject.transform.localPosition = zero;
-			t.position = zero;
+			gameObject.transform.localPosition = Vector3.zero;
+			gameObject.transform.position = Vector3.zero;
 			gameObject.transform.parent = parent;
 			gameObject.transform.localPosition = position;
 		}
