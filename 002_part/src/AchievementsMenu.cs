@@ -87,10 +87,10 @@ public class AchievementsMenu : MonoBehaviour {
 		_numOfAch = Achievements.getNumberOfAchievements();
 		// Touch scroll factor: finger movement in pixels times oneScrollHeight gives list scroll,
 		// scaled from screen height against the list's full scroll range.
-		var h = 7f*_format*(float)(_numOfAch-2);
-		var maxScrollProtoValue = (float)_maxScroll+(h+_captionSize.y);
-		var pos = (float)Screen.height-2;
-		oneScrollHeight = pos/maxScrollProtoValue*(float)_numOfAch;
+		var h = 7f*_format*(_numOfAch-2);
+		var maxScrollProtoValue = _maxScroll+(h+_captionSize.y);
+		var visibleH = (float)Screen.height-2;
+		oneScrollHeight = visibleH/maxScrollProtoValue*_numOfAch;
 		// The menu starts hidden; it is turned on from elsewhere when opened.
 		this.gameObject.active = false;
 	}
@@ -120,9 +120,9 @@ public class AchievementsMenu : MonoBehaviour {
 		int listingH = (int)(_listingW*0.25f);
 		// A negative value, so the listing pitch is shorter than the background height and
 		// neighbouring backgrounds overlap.
-		int _scrollerWidthTmp = (int)(-27*_format);
+		int listingGap = (int)(-27*_format);
 		// precalc
-		int oneListingH = listingH+_scrollerWidthTmp;
+		int oneListingH = listingH+listingGap;
 		int achX = 10;
 		
 		int trophySize = (int)achlisting;

@@ -127,11 +127,11 @@ public class GameOver : MonoBehaviour
 		_numbersOriginalPosition = _numbersText.transform.localPosition;
 		_newRecordOriginalPosition = _newRecordText.transform.localPosition;
 		_achievementIcon = manager.AddSprite(_achievementIconObject, 0.8f, 768, 250, 115, 114, false);
-		Vector2 uv1 = manager.PixelCoordToUVCoord(768, 250);
+		Vector2 iconUV = manager.PixelCoordToUVCoord(768, 250);
 		// The idle animation has two identical frames at the icon's own pixel origin, so it shows
 		// a still icon.
-		Vector2[] uv2 = new Vector2[] {uv1, uv1};
-		_achievementIcon.AddAnimation("idle", uv2, 1f, 0);
+		Vector2[] idleFrames = new Vector2[] {iconUV, iconUV};
+		_achievementIcon.AddAnimation("idle", idleFrames, 1f, 0);
 		_achievementIcon.AddAnimation("new", 2, 3f, -1);
 		_achievementButton.position = Camera.main.ScreenToWorldPoint(new Vector3((float) Screen.width, 0f, 10f));
 		_achievementButton.position = _achievementButton.position + new Vector3(3.7f, 1.62f, 0f);
@@ -160,7 +160,7 @@ public class GameOver : MonoBehaviour
 		// "you surfed" text.
 		if (message._finalScore > _best)
 		{
-			newPersonalBest((int) message._finalScore);
+			newPersonalBest(message._finalScore);
 			_newRecord = true;
 			_newRecordText.renderer.enabled = true;
 			_youSurfedText.renderer.enabled = false;
@@ -173,7 +173,7 @@ public class GameOver : MonoBehaviour
 		}
 		if (!Player.TEN_WAVES_MODE)
 		{
-			string dots;
+			string restartText;
 			int whole_distance;
 			int half_distance;
 			int this_total_dist;
@@ -181,7 +181,7 @@ public class GameOver : MonoBehaviour
 			// and the total line is hidden.
 			if (Player.DISTANCE < 500f)
 			{
-				dots = "Restart";
+				restartText = "Restart";
 				whole_distance = 0;
 				half_distance = 0;
 				this_total_dist = 0;
@@ -201,7 +201,7 @@ public class GameOver : MonoBehaviour
 					half_total_dist = 5;
 				else
 					half_total_dist = 0;
-				dots = "Restart from " + whole_distance + "." + half_distance + "km";
+				restartText = "Restart from " + whole_distance + "." + half_distance + "km";
 				// The total is rounded to half kilometres like the continue point; 3800 gives 3000
 				// + 500 = 3500.
 				this_total_dist = whole_total_dist * 1000 + half_total_dist * 100;
@@ -215,13 +215,13 @@ public class GameOver : MonoBehaviour
 					half_distance = 5;
 				else
 					half_distance = 0;
-				dots = "Restart from " + whole_distance + "." + half_distance + "km";
+				restartText = "Restart from " + whole_distance + "." + half_distance + "km";
 				this_total_dist = whole_distance * 1000 + half_distance * 100;
 			}
 			// Rebuilds the continue point from the rounded parts, so it is always a multiple of
 			// 500.
 			Player.CONTINUE_DISTANCE = whole_distance * 1000 + half_distance * 100;
-			_continueText.text = dots;
+			_continueText.text = restartText;
 			if (Player.CONTINUE_DISTANCE > 0)
 			{
 				// The tenths digit comes from the raw distance, so 3800 shows "Total: 3.8km" even
@@ -237,7 +237,7 @@ public class GameOver : MonoBehaviour
 			// The saved continue distance only ever increases, so a shorter run never lowers the
 			// furthest point that can be resumed.
 			if (this_total_dist > last_continue_total)
-				PlayerPrefs.SetInt(_continueDistanceKey, (int) this_total_dist);
+				PlayerPrefs.SetInt(_continueDistanceKey, this_total_dist);
 		}
 		else
 			_totalText.renderer.enabled = false;
@@ -266,9 +266,9 @@ public class GameOver : MonoBehaviour
 	public virtual void newPersonalBest(int score)
 	{
 		if (Player.TEN_WAVES_MODE)
-			PlayerPrefs.SetInt(_tenWavesBestKey, (int) score);
+			PlayerPrefs.SetInt(_tenWavesBestKey, score);
 		else
-			PlayerPrefs.SetInt(_bestKey, (int) score);
+			PlayerPrefs.SetInt(_bestKey, score);
 		_best = score;
 		printPersonalBest( _best);
 	}
@@ -333,11 +333,11 @@ public class GameOver : MonoBehaviour
 	{
 		if (renderer)
 			renderer.enabled = show;
-		foreach (object child in gameObject.transform)
+		foreach (Transform child in gameObject.transform)
 		{
-			if (((Transform) child).renderer)
-				((Transform) child).renderer.enabled = show;
-			((Transform) child).gameObject.active = show;
+			if (child.renderer)
+				child.renderer.enabled = show;
+			child.gameObject.active = show;
 		}
 		for (int index = 0; index < _sprites.Length; index++)
 			_sprites[index].hidden = !show;

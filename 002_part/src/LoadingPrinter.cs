@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -8,6 +7,6 @@ public class LoadingPrinter : MonoBehaviour
     public void Update () {
         // Shows the streaming progress of the next level index as an unformatted percentage from 0
         // to 100.
-        guiText.text = RuntimeServices.Coerce((Application.GetStreamProgressForLevel(Application.loadedLevel + 1) * 100f).ToString() + "%", typeof(string)) as string;
+        guiText.text = (Application.GetStreamProgressForLevel(Application.loadedLevel + 1) * 100f).ToString() + "%";
     }
 }

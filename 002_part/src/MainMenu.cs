@@ -36,33 +36,33 @@ public class MainMenu : UnityEngine.MonoBehaviour
 		AudioMuter.mute();
 		// Page width is the world distance between the left and right screen edges at screen
 		// height zero.
-		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)0, (float)0, (float)0)).x;
-		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)UnityEngine.Screen.width, (float)0, (float)0)).x;
+		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(0, 0, 0)).x;
+		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Screen.width, 0, 0)).x;
 		float pageWidth = right - left;
-		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		UnityEngine.Vector3 position = transform.position;
 		position.x = pageWidth;
-		((UnityEngine.Component)this).transform.position = position;
+		transform.position = position;
 	}
 
 	public virtual void Update()
 	{
 		UnityEngine.Vector3 mousePosition = UnityEngine.Input.mousePosition;
-		mousePosition.z = ((UnityEngine.Component)this).transform.position.z;
+		mousePosition.z = transform.position.z;
 		bool mouseButtonDown = UnityEngine.Input.GetMouseButtonDown(0);
 		if (mouseButtonDown)
 		{
 			// A tap that lands on one of the other buttons is ignored here, so those buttons can
 			// work without also starting the scroll-in.
 			bool hitOtherButton = false;
-			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)_otherButtons, (object)null) && UnityScript.Lang.Extensions.get_length((System.Array)_otherButtons) > 0)
+			if (_otherButtons != null && _otherButtons.Length > 0)
 			{
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array)_otherButtons); i++)
+				for (int i = 0; i < _otherButtons.Length; i++)
 				{
 					UnityEngine.GameObject button = _otherButtons[i];
-					if (!((UnityEngine.Object)button == (UnityEngine.Object)null))
+					if (!(button == null))
 					{
 						UnityEngine.Collider collider = button.collider;
-						if (!((UnityEngine.Object)collider == (UnityEngine.Object)null))
+						if (!(collider == null))
 						{
 							UnityEngine.Vector3 worldPoint = mousePosition;
 							// The z value is cleared before projecting the point, then set to the
@@ -93,13 +93,13 @@ public class MainMenu : UnityEngine.MonoBehaviour
 				// on page 0.
 				ScrollOnClick._currentPage = 0;
 				_scrollIn = true;
-				if (this.audio != (UnityEngine.Object)null)
+				if (this.audio != null)
 				{
 					this.audio.Play();
 				}
-				if (_destroyThis != (UnityEngine.Object)null)
+				if (_destroyThis != null)
 				{
-					UnityEngine.Object.Destroy((UnityEngine.Object)_destroyThis);
+					UnityEngine.Object.Destroy(_destroyThis);
 				}
 			}
 		}
@@ -107,10 +107,10 @@ public class MainMenu : UnityEngine.MonoBehaviour
 		{
 			// Eases toward _x by 10 * deltaTime of the remaining gap each frame. At 60 fps that is
 			// about 17% of the gap per frame, so it slows down and never quite arrives.
-			float x = ((UnityEngine.Component)this).transform.position.x + (_x - ((UnityEngine.Component)this).transform.position.x) * UnityEngine.Time.deltaTime * 10;
-			UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+			float x = transform.position.x + (_x - transform.position.x) * UnityEngine.Time.deltaTime * 10;
+			UnityEngine.Vector3 position = transform.position;
 			position.x = x;
-			((UnityEngine.Component)this).transform.position = position;
+			transform.position = position;
 			if (ScrollOnClick._currentPage == 0)
 			{
 				// Needs a vertical delta of more than 30 and an expired cooldown. A swipe is
@@ -119,7 +119,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
 				{
 					// Only two pages exist, so the index alternates 0, 1, 0.
 					_activePage = (_activePage + 1) % 2;
-					if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)_scrollMenuContents, (object)null) && _activePage < ((System.Array)_scrollMenuContents).Length && (UnityEngine.Object)_scrollMenuContents[_activePage] != (UnityEngine.Object)null)
+					if (_scrollMenuContents != null && _activePage < _scrollMenuContents.Length && _scrollMenuContents[_activePage] != null)
 					{
 						_scrollMenuContents[_activePage].clicked();
 					}

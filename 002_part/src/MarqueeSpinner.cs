@@ -41,8 +41,8 @@ public class MarqueeSpinner : UnityEngine.MonoBehaviour
 			{
 				// _rotation runs from 0 to 1, where 1 is a 90° turn. With _spinSpeed 2, each half
 				// of the turn takes 0.5 s.
-				_rotation = UnityEngine.Mathf.Max(_rotation - UnityEngine.Time.deltaTime * _spinSpeed, (float)0);
-				((UnityEngine.Component)_marquee).transform.rotation = UnityEngine.Quaternion.Euler(_rotation * 90, (float)0, (float)0);
+				_rotation = UnityEngine.Mathf.Max(_rotation - UnityEngine.Time.deltaTime * _spinSpeed, 0);
+				_marquee.transform.rotation = UnityEngine.Quaternion.Euler(_rotation * 90, 0, 0);
 				if (!(_rotation > 0))
 				{
 					_spinAway = true;
@@ -51,13 +51,13 @@ public class MarqueeSpinner : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				_rotation = UnityEngine.Mathf.Min(_rotation + UnityEngine.Time.deltaTime * _spinSpeed, (float)1);
-				((UnityEngine.Component)_marquee).transform.rotation = UnityEngine.Quaternion.Euler(_rotation * 90, (float)0, (float)0);
+				_rotation = UnityEngine.Mathf.Min(_rotation + UnityEngine.Time.deltaTime * _spinSpeed, 1);
+				_marquee.transform.rotation = UnityEngine.Quaternion.Euler(_rotation * 90, 0, 0);
 				if (!(_rotation < 1))
 				{
 					_spinAway = false;
 					// The text is swapped while the mesh is edge-on, so the change cannot be seen.
-					_currentTextIndex = (_currentTextIndex + 1) % UnityScript.Lang.Extensions.get_length((System.Array)_texts);
+					_currentTextIndex = (_currentTextIndex + 1) % _texts.Length;
 					_marquee.text = _texts[_currentTextIndex];
 				}
 			}

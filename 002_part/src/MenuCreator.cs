@@ -21,10 +21,10 @@ public class MenuCreator : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		UnityEngine.Object.Instantiate((UnityEngine.Object)_mainMenu, _mainMenu.transform.position, UnityEngine.Quaternion.identity);
-		UnityEngine.Object.Destroy((UnityEngine.Object)_mainMenu);
-		UnityEngine.Object.Destroy((UnityEngine.Object)_ratePopUp);
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Instantiate(_mainMenu, _mainMenu.transform.position, UnityEngine.Quaternion.identity);
+		UnityEngine.Object.Destroy(_mainMenu);
+		UnityEngine.Object.Destroy(_ratePopUp);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 

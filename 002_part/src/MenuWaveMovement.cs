@@ -1,6 +1,6 @@
 public class MenuWaveMovement : SimpleSpriteLoader
 {
-	private float _pi;
+	private float _hidePhase;
 
 	private float _timer;
 
@@ -22,7 +22,7 @@ public class MenuWaveMovement : SimpleSpriteLoader
 	public MenuWaveMovement()
 	{
 		// This is 3π/2. The sprite hides once the phase reaches it.
-		_pi = 4.712389f;
+		_hidePhase = 4.712389f;
 		// This is -π/2, the low point of the sine, so the value is used only if init is never
 		// called.
 		_timer = -1.5707964f;
@@ -35,10 +35,10 @@ public class MenuWaveMovement : SimpleSpriteLoader
 		base.Start();
 		// Without a sprite the component is disabled. Otherwise it stays hidden until init places
 		// it.
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)_sprite, (object)null))
+		if (_sprite == null)
 		{
-			UnityEngine.Debug.LogError((object)"*** _Sprite == NULL in MenuWaveMovement.js !");
-			((UnityEngine.Behaviour)this).enabled = false;
+			UnityEngine.Debug.LogError("*** _Sprite == NULL in MenuWaveMovement.js !");
+			enabled = false;
 		}
 		else
 		{
@@ -48,13 +48,13 @@ public class MenuWaveMovement : SimpleSpriteLoader
 
 	public virtual void init(UnityEngine.Vector3 pos)
 	{
-		((UnityEngine.Component)this).transform.position = pos;
+		transform.position = pos;
 		_startY = pos.y;
 		// _startOffset scales 3π/2. For example, an offset of 0.5 starts the phase at about 2.36.
-		_timer = _pi * _startOffset;
+		_timer = _hidePhase * _startOffset;
 		// The integer overload of Random.Range is used, so the speed is 7 to 12 units per second.
 		_xSpeed = UnityEngine.Random.Range(7, 13);
-		((UnityEngine.Component)this).transform.rotation = UnityEngine.Quaternion.Euler((float)0, (float)0, _startRot);
+		transform.rotation = UnityEngine.Quaternion.Euler(0, 0, _startRot);
 		_sprite.hidden = false;
 	}
 
@@ -63,16 +63,16 @@ public class MenuWaveMovement : SimpleSpriteLoader
 		_timer += UnityEngine.Time.deltaTime * _speed;
 		float wave = UnityEngine.Mathf.Sin(_timer) * _floatScale;
 		float y = _startY + wave;
-		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		UnityEngine.Vector3 position = transform.position;
 		position.y = y;
-		((UnityEngine.Component)this).transform.position = position;
-		float x = ((UnityEngine.Component)this).transform.position.x + UnityEngine.Time.deltaTime * _xSpeed;
-		UnityEngine.Vector3 movedPosition = ((UnityEngine.Component)this).transform.position;
+		transform.position = position;
+		float x = transform.position.x + UnityEngine.Time.deltaTime * _xSpeed;
+		UnityEngine.Vector3 movedPosition = transform.position;
 		movedPosition.x = x;
-		((UnityEngine.Component)this).transform.position = movedPosition;
-		((UnityEngine.Component)this).transform.Rotate(new UnityEngine.Vector3((float)0, (float)0, UnityEngine.Time.deltaTime * -_rotSpeed));
+		transform.position = movedPosition;
+		transform.Rotate(new UnityEngine.Vector3(0, 0, UnityEngine.Time.deltaTime * -_rotSpeed));
 		// The sprite is hidden once the phase passes 3π/2, but it keeps moving.
-		if (!(_timer < _pi))
+		if (!(_timer < _hidePhase))
 		{
 			_sprite.hidden = true;
 		}

@@ -1,7 +1,5 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Message
@@ -14,14 +12,14 @@ public class Message
         listenerType = type;
         // The name is "_" plus the type name minus its first seven characters, so MessageBoss
         // gives "_Boss".
-        functionName = RuntimeServices.Coerce("_" + UnityRuntimeServices.GetTypeOf(this).ToString().Substring(7), typeof(string)) as string;
+        functionName = "_" + GetType().ToString().Substring(7);
     }
 
     // The message is sent on construction, by the subclass once its fields are set (C# runs this
     // constructor first). Without a Messenger it is dropped.
     protected void send()
     {
-        if ((UnityEngine.Object)Messenger.instance)
+        if (Messenger.instance)
         {
             Messenger.instance.Send(this);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 [AddComponentMenu("Library/Messenger")]
@@ -23,7 +22,7 @@ public class Messenger : MonoBehaviour
     public void Awake()
     {
         // The first instance wins, and later copies destroy their whole GameObject.
-        if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+        if (instance == null)
         {
             instance = this;
             use = this;
@@ -37,7 +36,7 @@ public class Messenger : MonoBehaviour
 
     public void Listen(string listenerType, GameObject go)
     {
-        if (RuntimeServices.EqualityOperator(listeners[listenerType], (object)null))
+        if (listeners[listenerType] == null)
         {
             listeners[listenerType] = new ArrayList();
         }
@@ -58,7 +57,7 @@ public class Messenger : MonoBehaviour
     {
         // Unknown types are a no-op.
         var list = listeners[listenerType] as ArrayList;
-        if (!RuntimeServices.EqualityOperator(list, (object)null))
+        if (list != null)
         {
             list.Remove(go);
         }

@@ -7,7 +7,7 @@ public class MoveThisIfNotGameCenter : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		((UnityEngine.Component)this).transform.position = ((UnityEngine.Component)this).transform.position + _offset;
+		transform.position = transform.position + _offset;
 	}
 
 

@@ -13,14 +13,14 @@ public class MyUnitySingleton : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		if ((UnityEngine.Object)instance != (UnityEngine.Object)null && (UnityEngine.Object)instance != (UnityEngine.Object)this)
+		if (instance != null && instance != this)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		else
 		{
 			instance = this;
-			UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
 		}
 	}
 

@@ -21,10 +21,10 @@ public class OptionsToggle : SpriteButton
 
 	public override void Start()
 	{
-		_numOfChoices = ((System.Array)_choiceTexts).Length;
+		_numOfChoices = _choiceTexts.Length;
 		// A missing key gives 0. The saved value must stay below the number of _choiceTexts.
 		setChoice(UnityEngine.PlayerPrefs.GetInt(_key, 0));
-		if (_offSymbol != (UnityEngine.Object)null)
+		if (_offSymbol != null)
 		{
 			_offSymbolY = _offSymbol.position.y;
 			setOffSymbolVisibility();
@@ -44,7 +44,7 @@ public class OptionsToggle : SpriteButton
 			// Wraps past the last choice back to 0.
 			int nextChoice = (_currentChoice + 1) % _numOfChoices;
 			setChoice(nextChoice);
-			if (_offSymbol != (UnityEngine.Object)null)
+			if (_offSymbol != null)
 			{
 				setOffSymbolVisibility();
 			}
@@ -57,7 +57,7 @@ public class OptionsToggle : SpriteButton
 
 	private void toggleSymbolVisibility()
 	{
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array)_toggleSymbols); i++)
+		for (int i = 0; i < _toggleSymbols.Length; i++)
 		{
 			if (i == _currentChoice)
 			{
@@ -87,9 +87,9 @@ public class OptionsToggle : SpriteButton
 		}
 		else
 		{
-			UnityEngine.Vector3 position2 = _offSymbol.position;
-			position2.y = -10f;
-			_offSymbol.position = position2;
+			UnityEngine.Vector3 position = _offSymbol.position;
+			position.y = -10f;
+			_offSymbol.position = position;
 		}
 	}
 

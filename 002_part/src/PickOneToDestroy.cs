@@ -6,9 +6,9 @@ public class PickOneToDestroy : UnityEngine.MonoBehaviour
 	{
 		// The top is pulled in by 0.001 so that FloorToInt gives at most length - 1. An empty
 		// array throws.
-		int index = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.Range((float)0, UnityScript.Lang.Extensions.get_length((System.Array)_gameObjects) * 1f - 0.001f));
-		UnityEngine.Object.Destroy((UnityEngine.Object)_gameObjects[index]);
-		((UnityEngine.Behaviour)this).enabled = false;
+		int index = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.Range(0, _gameObjects.Length - 0.001f));
+		UnityEngine.Object.Destroy(_gameObjects[index]);
+		enabled = false;
 	}
 
 

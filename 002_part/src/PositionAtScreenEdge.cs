@@ -12,14 +12,14 @@ public class PositionAtScreenEdge : UnityEngine.MonoBehaviour
 		{
 			direction = 1;
 		}
-		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)0, (float)0, (float)0)).x;
-		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)UnityEngine.Screen.width, (float)0, (float)0)).x;
+		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(0, 0, 0)).x;
+		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Screen.width, 0, 0)).x;
 		float screenWidth = right - left;
-		float x = ((UnityEngine.Component)UnityEngine.Camera.main).transform.position.x + screenWidth * 0.5f * direction + _offset;
-		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		float x = UnityEngine.Camera.main.transform.position.x + screenWidth * 0.5f * direction + _offset;
+		UnityEngine.Vector3 position = transform.position;
 		position.x = x;
-		((UnityEngine.Component)this).transform.position = position;
-		((UnityEngine.Behaviour)this).enabled = false;
+		transform.position = position;
+		enabled = false;
 	}
 
 

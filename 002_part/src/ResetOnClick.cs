@@ -7,7 +7,7 @@ public class ResetOnClick : UnityEngine.MonoBehaviour
 		// Plays the click sound first, then restarts and hides the game-over screen.
 		_clickAudio.Play();
 		new MessageRestart();
-		UnityEngine.GameObject.Find("GameOver").SendMessage("show", (object)false);
+		UnityEngine.GameObject.Find("GameOver").SendMessage("show", false);
 		new MessageBoss(false);
 	}
 }

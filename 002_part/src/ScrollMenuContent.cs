@@ -7,7 +7,7 @@ public class ScrollMenuContent : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		// Only y is used. It becomes the shared vertical scroll target.
-		_target = new UnityEngine.Vector3((float)0, _scrollTo, (float)0);
+		_target = new UnityEngine.Vector3(0, _scrollTo, 0);
 	}
 
 	public virtual void clicked()

@@ -28,8 +28,8 @@ public class ScrollOnClick : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)0, (float)0, (float)0)).x;
-		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)UnityEngine.Screen.width, (float)0, (float)0)).x;
+		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(0, 0, 0)).x;
+		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Screen.width, 0, 0)).x;
 		float pageWidth = right - left;
 		// Page n lies n screen widths to the right. For example, page 2 on a width of 10 is at x =
 		// 20.

@@ -8,17 +8,17 @@ public class ScrollToPosition : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		// A static target is shared by every instance, and the last Start to run sets it.
-		_target = ((UnityEngine.Component)this).transform.position;
+		_target = transform.position;
 	}
 
 	public virtual void Update()
 	{
 		// The gap is clamped to ±15, so long jumps move at a capped speed and then ease out near
 		// the target.
-		float x = ((UnityEngine.Component)this).transform.position.x + UnityEngine.Mathf.Clamp(_target.x - ((UnityEngine.Component)this).transform.position.x, (float)(-15), (float)15) * UnityEngine.Time.deltaTime * _scrollSpeed;
-		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		float x = transform.position.x + UnityEngine.Mathf.Clamp(_target.x - transform.position.x, -15, 15) * UnityEngine.Time.deltaTime * _scrollSpeed;
+		UnityEngine.Vector3 position = transform.position;
 		position.x = x;
-		((UnityEngine.Component)this).transform.position = position;
+		transform.position = position;
 	}
 
 

@@ -7,16 +7,16 @@ public class ScrollToPositionY : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		_target = ((UnityEngine.Component)this).transform.position;
+		_target = transform.position;
 	}
 
 	public virtual void Update()
 	{
 		// Eases y toward the target with no clamp, unlike the horizontal scroller.
-		float y = ((UnityEngine.Component)this).transform.position.y + (_target.y - ((UnityEngine.Component)this).transform.position.y) * UnityEngine.Time.deltaTime * _scrollSpeed;
-		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		float y = transform.position.y + (_target.y - transform.position.y) * UnityEngine.Time.deltaTime * _scrollSpeed;
+		UnityEngine.Vector3 position = transform.position;
 		position.y = y;
-		((UnityEngine.Component)this).transform.position = position;
+		transform.position = position;
 	}
 
 

@@ -26,9 +26,9 @@ public class SelectCharacterOnClick : SpriteButton
 	{
 		Player.PLAYER_CHARACTER = _characterId;
 		// Moves the shared marker onto this button and saves the choice for the next launch.
-		_marker.position = ((UnityEngine.Component)this).transform.position;
+		_marker.position = transform.position;
 		UnityEngine.PlayerPrefs.SetInt(LAST_SELECTED_CHAR_KEY, _characterId);
-		_nameShower.show(_name, ((UnityEngine.Component)this).transform.position + new UnityEngine.Vector3((float)0, -1.5f, (float)(-2)));
+		_nameShower.show(_name, transform.position + new UnityEngine.Vector3(0, -1.5f, -2));
 	}
 
 	public override System.Collections.IEnumerator clicked()

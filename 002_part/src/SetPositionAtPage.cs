@@ -4,14 +4,14 @@ public class SetPositionAtPage : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)0, (float)0, (float)0)).x;
-		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3((float)UnityEngine.Screen.width, (float)0, (float)0)).x;
+		float left = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(0, 0, 0)).x;
+		float right = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Screen.width, 0, 0)).x;
 		float pageWidth = right - left;
 		// Places the object page n screen widths to the right.
 		float x = _page * pageWidth;
-		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		UnityEngine.Vector3 position = transform.position;
 		position.x = x;
-		((UnityEngine.Component)this).transform.position = position;
+		transform.position = position;
 	}
 
 

@@ -32,9 +32,9 @@ public class SimpleSpriteLoader : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject managerObject = UnityEngine.GameObject.Find(_managerName);
 		// The component is looked up by the string name LinkedSpriteManager and cast to
 		// SpriteManager.
-		SpriteManager spriteManager = (object)managerObject.GetComponent("LinkedSpriteManager") as SpriteManager;
+		SpriteManager spriteManager = managerObject.GetComponent("LinkedSpriteManager") as SpriteManager;
 		// Width 1, with height set by the frame's height-to-width ratio.
-		_sprite = spriteManager.AddSprite(((UnityEngine.Component)this).gameObject, (float)1, _frameSize.y / _frameSize.x, (int)_frameLowerLeftCorner.x, (int)_frameLowerLeftCorner.y, (int)_frameSize.x, (int)_frameSize.y, _isBillboarded);
+		_sprite = spriteManager.AddSprite(gameObject, 1, _frameSize.y / _frameSize.x, (int)_frameLowerLeftCorner.x, (int)_frameLowerLeftCorner.y, (int)_frameSize.x, (int)_frameSize.y, _isBillboarded);
 		if (_bringToFront)
 		{
 			spriteManager.MoveToFront(_sprite);

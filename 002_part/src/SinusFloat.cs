@@ -1,6 +1,6 @@
 public class SinusFloat : UnityEngine.MonoBehaviour
 {
-	private float _pi;
+	private float _indexPerRadian;
 
 	private float _timer;
 
@@ -16,14 +16,14 @@ public class SinusFloat : UnityEngine.MonoBehaviour
 	public SinusFloat()
 	{
 		// This is 100/(2π), so a speed of 1 covers one full sine period per second in table steps.
-		_pi = 15.915494f;
+		_indexPerRadian = 15.915494f;
 		_speed = 4f;
 		_floatScale = 30;
 	}
 
 	public virtual void Start()
 	{
-		_startY = ((UnityEngine.Component)this).transform.position.y;
+		_startY = transform.position.y;
 		// _startOffset is a share of the 100-entry table.
 		_timer = 100 * _startOffset;
 	}
@@ -32,11 +32,11 @@ public class SinusFloat : UnityEngine.MonoBehaviour
 	{
 		// The modulo keeps the index between 0 and 99. A negative speed can give values below 0,
 		// which the lower bound catches.
-		_timer = (_timer + UnityEngine.Time.deltaTime * _speed * _pi) % 100;
+		_timer = (_timer + UnityEngine.Time.deltaTime * _speed * _indexPerRadian) % 100;
 		int index = UnityEngine.Mathf.FloorToInt(_timer);
-		if (index >= ((System.Array)SinusLookup._values).Length)
+		if (index >= SinusLookup._values.Length)
 		{
-			index = ((System.Array)SinusLookup._values).Length - 1;
+			index = SinusLookup._values.Length - 1;
 			// Hitting either bound flips the direction of travel.
 			_speed *= -1f;
 		}
@@ -47,9 +47,9 @@ public class SinusFloat : UnityEngine.MonoBehaviour
 		}
 		float wave = SinusLookup._values[index] * _floatScale;
 		float y = _startY + wave;
-		UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+		UnityEngine.Vector3 position = transform.position;
 		position.y = y;
-		((UnityEngine.Component)this).transform.position = position;
+		transform.position = position;
 	}
 
 

@@ -8,7 +8,7 @@ public class SinusLookup : UnityEngine.MonoBehaviour
 		int count = 100;
 		// The table is built only once, or again if it is too short, and this object is then
 		// removed.
-		if (_values == null || UnityScript.Lang.Extensions.get_length((System.Array)_values) < count)
+		if (_values == null || _values.Length < count)
 		{
 			_values = new float[count];
 			// This is 2π/100, so the 100 entries cover one full sine period.
@@ -18,6 +18,6 @@ public class SinusLookup : UnityEngine.MonoBehaviour
 				_values[i] = UnityEngine.Mathf.Sin(step * (float)i);
 			}
 		}
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }

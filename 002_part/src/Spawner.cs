@@ -112,7 +112,7 @@ public class Spawner : MonoBehaviour{
 		_spawnPresets[9] = new SpawnPreset(3.5F,0,  3,		2,		0, 		0,	1.6F);
 		_spawnPresets[10] = new SpawnPreset(3,0,  3,	_spawnGridSize,  0.25F, 	0.125F, 	0.5F);
 		
-		_currentPreset = _spawnPresets[0] as SpawnPreset;
+		_currentPreset = _spawnPresets[0];
 		_lastGatePos = -1;
 		
 		_spawnGrid = new int[_spawnGridSize];
@@ -139,7 +139,7 @@ public class Spawner : MonoBehaviour{
 	
 	public virtual void _Restart ( MessageRestart  message  )
 	{
-		_currentPreset = _spawnPresets[0] as SpawnPreset;
+		_currentPreset = _spawnPresets[0];
 		_presetsPassed = 0;
 		_presetTimer = 0;
 		_lastPreset = 0;
@@ -165,7 +165,7 @@ public class Spawner : MonoBehaviour{
 		if(Player.TEN_WAVES_MODE)
 		{
 			int p = _presetsPassed % _spawnPresets.Length;
-			_currentPreset = _spawnPresets[p] as SpawnPreset;
+			_currentPreset = _spawnPresets[p];
 		}else
 		{
 			int presetRange = 4;
@@ -180,7 +180,7 @@ public class Spawner : MonoBehaviour{
 			{
 				p = (p+1) % presetRange;
 			}
-			_currentPreset = _spawnPresets[p+d] as SpawnPreset;
+			_currentPreset = _spawnPresets[p+d];
 			_lastPreset = p + d;
 		}
 	}
@@ -461,7 +461,7 @@ public class Spawner : MonoBehaviour{
 		int checks = 0;
 		// Probes cells cyclically from a random start. checks = -1 marks a grid with no free cell,
 		// and nothing is spawned.
-		while(_spawnGrid[iteration] != 0)
+		while(_spawnGrid[iteration] != GRID_EMPTY)
 		{
 			iteration = (iteration + 1) % gridLength;
 			checks ++;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -20,7 +19,7 @@ public class SpriteButton : MonoBehaviour
     
     public void Awake () {
         // A space is prefixed to the name, so the manager object's name must start with a space.
-        GameObject go = GameObject.Find(RuntimeServices.Coerce(" " + _spriteManager, typeof(string)) as string);
+        GameObject go = GameObject.Find(" " + _spriteManager);
         // The component is looked up by the name LinkedSpriteManager. If it is missing, sm is null
         // and AddSprite throws.
         SpriteManager sm = go.GetComponent("LinkedSpriteManager") as SpriteManager;

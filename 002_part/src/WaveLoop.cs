@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class WaveLoop : MonoBehaviour
@@ -20,7 +19,7 @@ public class WaveLoop : MonoBehaviour
             _timer -= _spawnInterval;
             // The index advances before use, so the first spawn uses element 1. An empty array
             // fails with division by zero.
-            _index = (_index + 1) % Extensions.get_length(_waves);
+            _index = (_index + 1) % _waves.Length;
             _waves[_index].init(transform.position);
         }
     }
