@@ -106,26 +106,26 @@ public class BackgroundObjectRandomizer : MonoBehaviour
 		/// zeroizes the rotation
 		transform.rotation = Quaternion.identity;
 		
-		float zRot = 0;
+		float yRot = 0;
 		
 		// A 180 degree turn about Y mirrors the sprite.
 		if(_randFlipForEachIndex[index]){
 			if(UnityEngine.Random.value > 0.5f ){
-				zRot = 180;
+				yRot = 180;
 			}
 		}
 		
 		/// rotates the background object
-		transform.Rotate(new Vector3(0,zRot,UnityEngine.Random.Range(-_randRotationsForEachIndex[index],_randRotationsForEachIndex[index])));
+		transform.Rotate(new Vector3(0,yRot,UnityEngine.Random.Range(-_randRotationsForEachIndex[index],_randRotationsForEachIndex[index])));
 	}
 	
 	public virtual void Update () {
 		if( _parallaxOffset != 0){
 			/// moves with half speed
-			float newX = Player.REAL_DELTA_X * _parallaxOffset;
+			float deltaX = Player.REAL_DELTA_X * _parallaxOffset;
 			
 			/// corrects the motion for constant movement
-			float smoothX = transform.position.x + newX;
+			float smoothX = transform.position.x + deltaX;
 			Vector3 newPos = transform.position;
 			newPos.x = smoothX;
 			transform.position = newPos;

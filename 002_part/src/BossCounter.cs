@@ -27,10 +27,8 @@ public class BossCounter : MonoBehaviour
 			transform.localScale = tmpScale;
 
 		}else{
-			float newScale = _targetScale;
-			
 			Vector3 localScale = transform.localScale;
-			localScale.x = newScale;
+			localScale.x = _targetScale;
 			transform.localScale = localScale;
 		}
 		if(!Player.IS_ALIVE)

@@ -51,9 +51,8 @@ public class ChallengeCounter : MonoBehaviour
 		tmpScale.y = scale;
 		transform.localScale = tmpScale;
 		
-		float tmpScale2 = scale;
 		tmpScale = transform.localScale;
-		tmpScale.x = tmpScale2;
+		tmpScale.x = scale;
 		transform.localScale = tmpScale;
 		
 		if(!(_timer < _showTime))

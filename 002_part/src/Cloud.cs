@@ -42,9 +42,9 @@ public class Cloud : MonoBehaviour
 		
 		if(Player.IS_TURBO){
 			// In turbo the extra push left is 10 units per second, on top of the drift.
-			float smoothY = transform.position.x - Time.deltaTime*10;
+			float turboX = transform.position.x - Time.deltaTime*10;
 			Vector3 pos = transform.position;
-			pos.x = smoothY;
+			pos.x = turboX;
 			transform.position=pos;
 		}
 		
@@ -52,10 +52,10 @@ public class Cloud : MonoBehaviour
 		// has one more unit of slack than the left.
 		if(transform.position.x < _cam.position.x - _halfWidth - 3.75f){
 			// Spawns 3.75 units beyond the right edge of the screen.
-			float newPosi = _cam.position.x + _halfWidth + 3.75f;
+			float newX = _cam.position.x + _halfWidth + 3.75f;
 			
 			Vector3 newPos2 = transform.position;
-			newPos2.x = newPosi;
+			newPos2.x = newX;
 			transform.position=newPos2;
 			
 			setSpeed();

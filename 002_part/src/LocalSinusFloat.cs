@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LocalSinusFloat : MonoBehaviour
 {
-	private float _pi;
+	private float _indexPerRadian;
 	
 	private float _timer;
 	
@@ -20,7 +20,7 @@ public class LocalSinusFloat : MonoBehaviour
 		_floatScale = 30;
 		
 		// 100 divided by 2π, so _speed is in radians per second over a 100-entry sine table.
-		_pi = 15.915494f;	
+		_indexPerRadian = 15.915494f;	
 	}
 	
 	public void Start()
@@ -32,7 +32,7 @@ public class LocalSinusFloat : MonoBehaviour
 	public void Update()
 	{
 		// Wrapping at 100 keeps the floored index within 0 to 99.
-		_timer = (_timer + Time.deltaTime * _speed * _pi) % 100;
+		_timer = (_timer + Time.deltaTime * _speed * _indexPerRadian) % 100;
 		
 		float modifier = SinusLookup._values[ Mathf.FloorToInt( _timer ) ] * _floatScale;
 		

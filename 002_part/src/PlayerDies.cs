@@ -65,21 +65,21 @@ public class PlayerDies : MonoBehaviour{
 	
 	public virtual void Update ()
 	{
-		float _xRot = Time.deltaTime * _rotSpeed;
-		transform.Rotate(new Vector3(0,0,_xRot));
+		float zRot = Time.deltaTime * _rotSpeed;
+		transform.Rotate(new Vector3(0,0,zRot));
 		
-		float screenX = (transform.position.x + (Player.PLAYER_DELTA_X+( Time.deltaTime * _xSpeedScale)));
-		Vector3 screenPos = transform.position;
-		screenPos.x =  screenX;
-		transform.position = screenPos;
+		float x = (transform.position.x + (Player.PLAYER_DELTA_X+( Time.deltaTime * _xSpeedScale)));
+		Vector3 position = transform.position;
+		position.x =  x;
+		transform.position = position;
 		
 		// Gravity of 20 units per second squared; starting at 12.5 the sprite rises for about 0.6
 		// s before falling.
 		_ySpeed -= Time.deltaTime * 20;
-		float screenY = (transform.position.y +( _ySpeed * Time.deltaTime));
-		Vector3 screenPosition = transform.position;
-		screenPosition.y = screenY;
-		transform.position = screenPosition;
+		float y = (transform.position.y +( _ySpeed * Time.deltaTime));
+		position = transform.position;
+		position.y = y;
+		transform.position = position;
 		
 		// Below y = -6 the sprite is off screen, so it is returned to the sprite manager before
 		// the object is destroyed.

@@ -35,9 +35,9 @@ public class ScoreHUD : MonoBehaviour{
 		// Caps the display at 999.9km; e.g. 12345 gives "12.3km".
 		if(Player.DISTANCE <= 99990*10)
 		{
-			int m = (int)(Player.DISTANCE / 1000);
-			int km = (int)((Player.DISTANCE % 1000) / 100);
-			_totalText.text = m.ToString()+"."+km.ToString()+"km";
+			int wholeKm = (int)(Player.DISTANCE / 1000);
+			int tenths = (int)((Player.DISTANCE % 1000) / 100);
+			_totalText.text = wholeKm.ToString()+"."+tenths.ToString()+"km";
 		}else
 		{
 			_totalText.text = "999.9km";

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class SinusWave : MonoBehaviour
 {
-    private float _pi = 15.915494f;
+    private float _indexPerRadian = 15.915494f;
     private float _timer;
     public float _normalSpeed = 4;
     public float _shakeSpeed = 20;
@@ -21,7 +21,7 @@ public class SinusWave : MonoBehaviour
         _speed = Mathf.Max(_speed - Time.deltaTime * 13, _normalSpeed);
         // The timer wraps at 100 and is floored to an index, so SinusLookup._values needs at least
         // 100 entries.
-        _timer = (_timer + Time.deltaTime * _speed * _pi) % 100;
+        _timer = (_timer + Time.deltaTime * _speed * _indexPerRadian) % 100;
         float rot = SinusLookup._values[Mathf.FloorToInt(_timer)] * _rotationScale;
         transform.rotation = Quaternion.Euler(0, 0, rot);
     }

@@ -16,16 +16,16 @@ public class Spring : MonoBehaviour{
 	{
 		if(_startTimer <= 0)
 		{
-			float screenX = (transform.position.x +(Player.PLAYER_DELTA_X*0.5F));
-			Vector3 screenPos = transform.position;
-			screenPos.x =  screenX;
-			transform.position = screenPos;
+			float x = (transform.position.x +(Player.PLAYER_DELTA_X*0.5F));
+			Vector3 position = transform.position;
+			position.x =  x;
+			transform.position = position;
 			
 			_ySpeed -= Time.deltaTime * 40;
-			float screenY = (transform.position.y + (_ySpeed * Time.deltaTime));
-			Vector3 screenPosition = transform.position;
-			screenPosition.y = screenY;
-			transform.position = screenPosition;
+			float y = (transform.position.y + (_ySpeed * Time.deltaTime));
+			position = transform.position;
+			position.y = y;
+			transform.position = position;
 		}else
 		{
 			_startTimer -= Time.deltaTime;
