@@ -53,7 +53,7 @@ public class BarGui : MonoBehaviour
 	}
 	
 	public virtual void setScale (float scale) {
-		float tmp = _scale;
+		float oldScale = _scale;
 		_scale = scale;
 		
 		Vector3 tmpScale = _barTransform.localScale;
@@ -86,7 +86,7 @@ public class BarGui : MonoBehaviour
 		}else{
 			// A bar that is growing feeds the fire; one that is shrinking hides the swipe hint and
 			// the fire.
-			if(tmp < _scale){
+			if(oldScale < _scale){
 				_hudFire.getFire();
 			}else{
 				if(_swipeText)
