@@ -15,7 +15,7 @@ public class SinusFloat : UnityEngine.MonoBehaviour
 
 	public SinusFloat()
 	{
-		// This is 100/(2π), so a speed of 1 covers one full sine period per second in table steps.
+		// This is 100/(2π), so _speed is in radians per second over the 100-entry sine table.
 		_indexPerRadian = 15.915494f;
 		_speed = 4f;
 		_floatScale = 30;
